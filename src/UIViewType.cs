@@ -1,0 +1,4 @@
+public enum UIViewType
+{
+	None, MainMenu, Options, Mission, Store, GameOver, Stats, CharacterStore, IAPPopup
+}
