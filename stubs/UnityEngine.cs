@@ -289,6 +289,11 @@ namespace UnityEngine
 			t = Mathf.Clamp(t, 0, 1);
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
+
+		public override string ToString()
+		{
+			return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a);
+		}
 	}
 
 	public struct Rect
