@@ -31,6 +31,7 @@ public class Scene
 		audioContainer.audioClips.Add(new AudioClip { name = "mission" });
 		sceneSetting = game.AddComponent<GameCharSceneSetting>();
 		sceneSetting.missionRewards.Add(new MissionReward { mission = MissionsController.MissionList.Run500, hasCoins = true, coinQuantity = 100 });
+		sceneSetting.missionRewards.Add(new MissionReward { mission = MissionsController.MissionList.Coin100, hasGems = true, gemQuantity = 2 });
 		sceneSetting.missionRewards.Add(new MissionReward { mission = MissionsController.MissionList.Score25K, hasGems = true, gemQuantity = 5 });
 		game.AddComponent<AudioSource>();
 		missionsController = game.AddComponent<MissionsController>();
