@@ -75,7 +75,7 @@ public class MissionsController : MonoBehaviour {
 	public bool		commitMissionsOnGameOver = false;
 
 	/// <summary>
-	/// One cached flag per goal, loaded from PlayerData in Start so Update can skip finished goals
+	/// One cached flag per goal, loaded from PlayerData in Awake so Update can skip finished goals
 	/// without querying saved data every frame.
 	/// </summary>
 	private bool Score100M = false;
@@ -119,24 +119,8 @@ public class MissionsController : MonoBehaviour {
 		// The last instance to wake becomes the singleton; listeners are added here rather than in
 		// Start so an OnPrepareRun fired before Start is still seen.
 		_instance = this;
-		addListeners();
-	}
-
-	void OnDestroy() {
-		removeListeners();
-		// Unsubscribed here because Start subscribed it; a destroyed controller left on this
-		// static event would be called again on the next volume change.
-		PlayerData.OnSoundVolumeChanged -= onSoundVolumeChanged;
-	}
-	
-	// Use this for initialization
-	void Start () {
-		audio.clip = AudioContainer.getAudioClip("mission");
-		audio.volume = PlayerData.settingsSoundVolume;
-		PlayerData.OnSoundVolumeChanged += onSoundVolumeChanged;
-
-		// Until this block runs every flag is false, so a check that runs before Start could
-		// unlock an already saved goal a second time.
+		// Loaded before the listeners are added, so a run prepared before Start sees the saved
+		// goals and does not unlock one a second time.
 		Score100M = PlayerData.getMission(MissionList.Score100M);
 		Run1MNoPowerUp = PlayerData.getMission(MissionList.Run1MNoPowerUp);
 		Score5M = PlayerData.getMission(MissionList.Score5M);
@@ -171,6 +155,21 @@ public class MissionsController : MonoBehaviour {
 		BasicPowers = PlayerData.getMission(MissionList.BasicPowers);
 		Score100K = PlayerData.getMission(MissionList.Score100K);
 		Coin750 = PlayerData.getMission(MissionList.Coin750);
+		addListeners();
+	}
+
+	void OnDestroy() {
+		removeListeners();
+		// Unsubscribed here because Start subscribed it; a destroyed controller left on this
+		// static event would be called again on the next volume change.
+		PlayerData.OnSoundVolumeChanged -= onSoundVolumeChanged;
+	}
+	
+	// Use this for initialization
+	void Start () {
+		audio.clip = AudioContainer.getAudioClip("mission");
+		audio.volume = PlayerData.settingsSoundVolume;
+		PlayerData.OnSoundVolumeChanged += onSoundVolumeChanged;
 	}
 
 	void addListeners() {
@@ -229,11 +228,11 @@ public class MissionsController : MonoBehaviour {
 		}
 		// basic powers
 		if (!BasicPowers && 
-		    PlayerData.powerupBoost >= 2 &&
-		    PlayerData.powerupCoinValues >= 2 &&
-		    PlayerData.powerupInvisibility >= 2 &&
-		    PlayerData.powerupMagnet >= 2 &&
-		    PlayerData.powerupMegaCoin >= 2) 
+		    PlayerData.powerupBoost >= 1 &&
+		    PlayerData.powerupCoinValues >= 1 &&
+		    PlayerData.powerupInvisibility >= 1 &&
+		    PlayerData.powerupMagnet >= 1 &&
+		    PlayerData.powerupMegaCoin >= 1) 
 		{
 			BasicPowers = true;
 			missionAccomplished(MissionList.BasicPowers);
@@ -632,7 +631,7 @@ public class MissionsController : MonoBehaviour {
 	void HandleGameControllerOnGameFinishedDistance (int obj)
 	{
 		// If the run never reaches this event, goals met in deferred mode are not saved, yet their
-		// cached flags stay set until the next Start reloads them.
+		// cached flags stay set until the next Awake reloads them.
 		if (GlobalSettings.GetInstance().unlockMissionsAtFinish) {
 			foreach (var mission in accomplishedThisRun) {
 				PlayerData.setMission(mission, true);

@@ -18,7 +18,7 @@ public sealed class clsMd5
 		byte[] orignalByte, encodeingByte;
 		MD5 md5 = new MD5CryptoServiceProvider();
 
-		orignalByte = Encoding.Default.GetBytes(originalData);
+		orignalByte = Encoding.UTF8.GetBytes(originalData);
 
 		encodeingByte = md5.ComputeHash(orignalByte);
 		return System.BitConverter.ToString(encodeingByte);

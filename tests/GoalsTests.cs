@@ -111,5 +111,13 @@ public class GoalsTests : SceneTest
 		scene = StartRun();
 		Assert.Equal(new[] { M.BasicPowers }, scene.missionsController.accomplishedThisRun);
 		Assert.True(PlayerData.getMission(M.BasicPowers));
+		Dispose();
+
+		// A run prepared before the controller's Start does not meet a saved goal again.
+		PlayerData.numCharactersUnlocked = 2;
+		PlayerData.setMission(M.Char2, true);
+		scene = new Scene();
+		scene.gameController.guiEvent(GuiEvents.GuiEventType.TapToStart);
+		Assert.Empty(scene.missionsController.accomplishedThisRun);
 	}
 }
