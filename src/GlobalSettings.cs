@@ -78,7 +78,7 @@ public class GlobalSettings : MonoBehaviour
 
 	public static void SetInstance(GlobalSettings s)
 	{
-		if ((Object)_Instance != (Object)null)
+		if (_Instance != null)
 		{
 			Debug.LogError("GlobalSettings already has an instance");
 		}
@@ -87,7 +87,7 @@ public class GlobalSettings : MonoBehaviour
 
 	public static GlobalSettings GetInstance()
 	{
-		if ((Object)_Instance == (Object)null)
+		if (_Instance == null)
 		{
 			Debug.LogError("GlobalSettings uninitialized");
 		}
