@@ -146,15 +146,12 @@ public sealed class TEA : iTEA
 	/// 将Byte类型对象转换成16进制值
 	private string ConvertByteToHex(byte bByte)
 	{
-		string str = string.Empty;
-		int ot = bByte;
-		str = str + string.Format("{0:x2}", Convert.ToUInt32(ot.ToString()));
-		return str;
+		return string.Format("{0:x2}", bByte);
 	}
 	// 对字符串类型转换成uint类型，仅仅用于解密！
 	private uint ConvertStringToUInt_OLD(string Input)
 	{
-		uint uRet = (uint)Input[0];
+		uint uRet = Input[0];
 		uRet += ((uint)Input[1]) << 8;
 		uRet += ((uint)Input[2]) << 16;
 		uRet += ((uint)Input[3]) << 24;
@@ -174,11 +171,11 @@ public sealed class TEA : iTEA
 	// 将byte[]转换成uint类型
 	private uint ConvertBytesToUInt(byte a, byte b, byte c, byte d)
 	{
-		uint retUInt = (uint)a;
+		uint retUInt = a;
 
-		retUInt += ((uint)(char)b) << 8;
-		retUInt += ((uint)(char)c) << 16;
-		retUInt += ((uint)(char)d) << 24;
+		retUInt += ((uint)b) << 8;
+		retUInt += ((uint)c) << 16;
+		retUInt += ((uint)d) << 24;
 		return retUInt;
 	}
 	/// 格式化Key
