@@ -270,11 +270,11 @@ public class MunerisLogCallback :
 
 		// Null parameters print as "null"; hashtables print as JSON; every other value uses
 		// ToString.
-		IEnumerable<string> temp = parameters.Select(p => p == null? "null" : string.Format("paramType:{0} value:{1}", p.GetType().Name, p is Hashtable? (p as Hashtable).toJson() : p.ToString()));
+		IEnumerable<string> parameterTexts = parameters.Select(p => p == null? "null" : string.Format("paramType:{0} value:{1}", p.GetType().Name, p is Hashtable? (p as Hashtable).toJson() : p.ToString()));
 
 		// [999999] sets grey and [-] restores the previous colour, so only the method name gets
 		// the service colour and the parameters stay in the surrounding colour.
-		LogController.Log (string.Format ("*************[999999]\n [LogCallback] \n method:[-][{2}]{0}[-][999999] \n parameters:[-]{1}[999999] \n[-]*************", method.Name, string.Join("\n", temp.ToArray ()), rgbColor));
+		LogController.Log (string.Format ("*************[999999]\n [LogCallback] \n method:[-][{2}]{0}[-][999999] \n parameters:[-]{1}[999999] \n[-]*************", method.Name, string.Join("\n", parameterTexts.ToArray ()), rgbColor));
 	}
 	#endregion
 }
