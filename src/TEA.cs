@@ -161,11 +161,11 @@ public sealed class TEA : iTEA
 	private uint ConvertHexStringToUInt(string Input)
 	{
 		int nLen = 0;
-		byte[] dataType = HexEncoding.GetBytes(Input, out nLen);
-		uint uRet = dataType[0];
-		uRet += ((uint)dataType[1]) << 8;
-		uRet += ((uint)dataType[2]) << 16;
-		uRet += ((uint)dataType[3]) << 24;
+		byte[] dataBytes = HexEncoding.GetBytes(Input, out nLen);
+		uint uRet = dataBytes[0];
+		uRet += ((uint)dataBytes[1]) << 8;
+		uRet += ((uint)dataBytes[2]) << 16;
+		uRet += ((uint)dataBytes[3]) << 24;
 		return uRet;
 	}
 	// 将byte[]转换成uint类型
